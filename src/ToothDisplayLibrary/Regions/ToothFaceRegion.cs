@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace ToothDisplayLibrary.Regions
+{
+    public class ToothFaceRegion : ToothRegion
+    {
+    }
+}
