@@ -11,7 +11,7 @@ namespace ToothDisplayLibrary.Tests
     public class ToothTypeTests
     {
         /// <summary>
-        /// 上颌牙齿：咬合平面视图在正脸主视图之下，并触发ToothTypeChanged。
+        /// 上颌牙齿：咬合平面视图在正脸主视图之下，并触发ToothTypeChanged与ToothStructChanged。
         /// </summary>
         [Fact]
         public void UpperToothPutsOcclusalViewBelowFrontView()
@@ -19,9 +19,10 @@ namespace ToothDisplayLibrary.Tests
             ToothDisplay display = new ToothDisplay();
             int changed = 0;
             display.ToothTypeChanged += (sender, e) => changed++;
+            display.ToothStructChanged += (sender, e) => changed += 10;
             display.ToothType = 11;
 
-            Assert.Equal(1, changed);
+            Assert.Equal(11, changed);
             Assert.True(display.ToothStruct.IsToothOn);
             Assert.True(display.ToothStruct.FaceOnRegion.GraphicsPath.GetBounds().Top >= display.ToothStruct.FaceFrontRegion.GraphicsPath.GetBounds().Bottom);
         }

@@ -654,7 +654,7 @@ namespace ToothDisplayLibrary
             }
             if (config.Trim() != "")
             {
-                temRegionRelation = this.selectFaceByName(config);
+                temRegionRelation = this.selectFaceByName(config.Trim());
                 temRegionRelation.Region.SelectedColor = regionColor;
                 if (temRegionRelation.RelationRegion != null)
                 {
@@ -828,7 +828,7 @@ namespace ToothDisplayLibrary
             }
             if (config.Trim() != "")
             {
-                tem = this.selectLegByName(config);
+                tem = this.selectLegByName(config.Trim());
                 tem.Region.SelectedColor = regionColor;
                 if (tem.RelationRegion != null)
                 {

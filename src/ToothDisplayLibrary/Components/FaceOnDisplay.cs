@@ -24,7 +24,10 @@ namespace ToothDisplayLibrary.Components
 
         public virtual void Draw(UserControl ctrl)
         {
-
+            ctrl.Region = new Region(this.ToothStruct.FaceOnRegion.GraphicsPath);
+            ctrl.BackgroundImage = new Bitmap(ctrl.Width, ctrl.Height);
+            Graphics g = Graphics.FromImage(ctrl.BackgroundImage);
+            this.Draw(g);
         }
 
         /// <summary>
