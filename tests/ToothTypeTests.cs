@@ -17,12 +17,14 @@ namespace ToothDisplayLibrary.Tests
         public void UpperToothPutsOcclusalViewBelowFrontView()
         {
             ToothDisplay display = new ToothDisplay();
-            int changed = 0;
-            display.ToothTypeChanged += (sender, e) => changed++;
-            display.ToothStructChanged += (sender, e) => changed += 10;
+            int typeChanged = 0;
+            int structChanged = 0;
+            display.ToothTypeChanged += (sender, e) => typeChanged++;
+            display.ToothStructChanged += (sender, e) => structChanged++;
             display.ToothType = 11;
 
-            Assert.Equal(11, changed);
+            Assert.Equal(1, typeChanged);
+            Assert.Equal(1, structChanged);
             Assert.True(display.ToothStruct.IsToothOn);
             Assert.True(display.ToothStruct.FaceOnRegion.GraphicsPath.GetBounds().Top >= display.ToothStruct.FaceFrontRegion.GraphicsPath.GetBounds().Bottom);
         }
