@@ -18,27 +18,42 @@ namespace ToothDisplayLibrary.Tests
         /// </summary>
         public class TestToothDisplay : ToothDisplay
         {
-            public void Click(Point point)
+            /// <summary>
+            /// 在指定点点击。
+            /// </summary>
+            public void ClickAt(Point point)
             {
                 this.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0));
             }
 
+            /// <summary>
+            /// 在指定点按下鼠标。
+            /// </summary>
             public void Press(Point point)
             {
                 this.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0));
             }
 
+            /// <summary>
+            /// 在指定点松开鼠标。
+            /// </summary>
             public void Release(Point point)
             {
                 this.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0));
             }
 
+            /// <summary>
+            /// 在指定画布上绘制控件。
+            /// </summary>
             public void PaintOn(Graphics g)
             {
                 this.OnPaint(new PaintEventArgs(g, this.ClientRectangle));
             }
         }
 
+        /// <summary>
+        /// 创建控件并按编号读取牙齿。
+        /// </summary>
         public static TestToothDisplay LoadTooth(int toothType)
         {
             TestToothDisplay display = new TestToothDisplay();
@@ -46,12 +61,18 @@ namespace ToothDisplayLibrary.Tests
             return display;
         }
 
+        /// <summary>
+        /// 区域外接矩形的中心点。
+        /// </summary>
         public static Point Centre(ToothRegion region)
         {
             RectangleF rect = region.GraphicsPath.GetBounds();
             return new Point((int)(rect.X + rect.Width / 2), (int)(rect.Y + rect.Height / 2));
         }
 
+        /// <summary>
+        /// 比较两个外接矩形（允许浮点误差）。
+        /// </summary>
         private static void AssertBounds(RectangleF expected, RectangleF actual)
         {
             Assert.Equal(expected.X, actual.X, 1);
@@ -100,9 +121,9 @@ namespace ToothDisplayLibrary.Tests
             ToothRegion front = display.ToothStruct.getComponentRegionByName("CF1");
             ToothRegion on = display.ToothStruct.getComponentRegionByName("CO1");
 
-            display.Click(Centre(front));
+            display.ClickAt(Centre(front));
             Assert.True(front.Selected && on.Selected);
-            display.Click(Centre(on));
+            display.ClickAt(Centre(on));
             Assert.False(front.Selected || on.Selected);
         }
 
@@ -119,7 +140,7 @@ namespace ToothDisplayLibrary.Tests
             display.ViewMode = mode;
             RegionRelation relation = display.selectFaceByName(regionName) ?? display.selectLegByName(regionName);
 
-            display.Click(Centre(relation.Region));
+            display.ClickAt(Centre(relation.Region));
 
             Assert.True(relation.Region.Selected);
             Assert.Equal(relationName, relation.RelationRegion == null ? null : relation.RelationRegion.RegionName);
@@ -136,7 +157,7 @@ namespace ToothDisplayLibrary.Tests
             display.ViewMode = SelectModes.View;
             ToothRegion face = display.ToothStruct.getFaceRegionByName("FF1");
 
-            display.Click(Centre(face));
+            display.ClickAt(Centre(face));
 
             Assert.False(face.Selected);
             Assert.Equal("FF1", display.RegionNameSelected);
