@@ -31,10 +31,10 @@ namespace ToothDataGenerator
             Directory.CreateDirectory(folder);
             for (int quadrant = 1; quadrant <= 4; quadrant++)
             {
+                ToothRegionData data = getToothStruct(quadrant <= 2).getToothRegionData();
                 for (int tooth = 1; tooth <= 8; tooth++)
                 {
-                    ToothStruct toothStruct = getToothStruct(quadrant <= 2);
-                    SaveToothDataManager.Save(toothStruct.getToothRegionData(), Path.Combine(folder, (quadrant * 10 + tooth) + ".TRD"));
+                    SaveToothDataManager.Save(data, Path.Combine(folder, (quadrant * 10 + tooth) + ".TRD"));
                 }
             }
         }
