@@ -40,5 +40,18 @@ namespace ToothDisplayLibrary.Tests
             Assert.Equal(ctrl.Size, ctrl.BackgroundImage.Size);
             Assert.NotEqual(0, ((Bitmap)ctrl.BackgroundImage).GetPixel((int)bounds.Left, (int)(bounds.Top + bounds.Height / 2)).A);
         }
+
+        /// <summary>
+        /// 正脸主视图旋转时，牙根随轮廓一起旋转。
+        /// </summary>
+        [Fact]
+        public void RotateAtTurnsTheRootsWithTheOutline()
+        {
+            ToothStruct tooth = ToothDisplayTests.LoadTooth(11).ToothStruct;
+
+            new FaceFrontDisplay(tooth).RotateAt(90, tooth.CenterPoint);
+
+            Assert.True(tooth.FaceFrontRegion.GraphicsPath.IsVisible(ToothDisplayTests.Centre(tooth.getLegRegionByName("2"))));
+        }
     }
 }

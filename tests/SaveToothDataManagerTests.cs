@@ -32,6 +32,17 @@ namespace ToothDisplayLibrary.Tests
         }
 
         /// <summary>
+        /// 无法写入的文件名：保存抛出异常，而不是当作已保存。
+        /// </summary>
+        [Fact]
+        public void SaveToAFolderThatIsMissingThrows()
+        {
+            ToothRegionData data = ToothDisplayTests.LoadTooth(11).ToothStruct.getToothRegionData();
+
+            Assert.ThrowsAny<IOException>(() => SaveToothDataManager.Save(data, Path.Combine(Path.GetTempPath(), "missing-folder", "11.TRD")));
+        }
+
+        /// <summary>
         /// 不存在的文件、空的流、其他类型的数据都返回null。
         /// </summary>
         [Fact]

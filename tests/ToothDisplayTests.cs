@@ -109,6 +109,41 @@ namespace ToothDisplayLibrary.Tests
             RectangleF front = tooth.FaceFrontRegion.GraphicsPath.GetBounds();
             Assert.NotEqual(0, bitmap.GetPixel((int)front.Left, (int)(front.Top + front.Height / 2)).A);
             Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(Centre(tooth.getFaceRegionByName("FF1")).X, Centre(tooth.getFaceRegionByName("FF1")).Y).ToArgb());
+
+            display.ToothStruct = null;
+            Assert.Equal(2, changed);
+        }
+
+        /// <summary>
+        /// 背景图片与轮廓对齐：下颌牙齿的两幅图片各在其视图内（牙根处为正脸图片），旋转后的正脸图片随轮廓旋转。
+        /// </summary>
+        [Fact]
+        public void BackgroundPicturesFollowTheOutlines()
+        {
+            TestToothDisplay lower = LoadTooth(31);
+            lower.ToothStruct.FaceFrontImg = Filled(lower.ToothStruct.FaceFrontImg.Size, Color.Red);
+            lower.ToothStruct.FaceOnImg = Filled(lower.ToothStruct.FaceOnImg.Size, Color.Blue);
+            lower.Update();
+            Point on = Centre(lower.ToothStruct.FaceOnRegion);
+            Point front = Centre(lower.ToothStruct.getLegRegionByName("2"));
+            Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)lower.BackgroundImage).GetPixel(on.X, on.Y).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), ((Bitmap)lower.BackgroundImage).GetPixel(front.X, front.Y).ToArgb());
+
+            TestToothDisplay upper = LoadTooth(11);
+            upper.ToothStruct.FaceFrontImg = Filled(upper.ToothStruct.FaceFrontImg.Size, Color.Red);
+            upper.Rotate(90);
+            RectangleF rotated = upper.ToothStruct.FaceFrontRegion.GraphicsPath.GetBounds();
+            Assert.Equal(Color.Red.ToArgb(), ((Bitmap)upper.BackgroundImage).GetPixel((int)rotated.Left + 5, Centre(upper.ToothStruct.FaceFrontRegion).Y).ToArgb());
+        }
+
+        /// <summary>
+        /// 单色位图。
+        /// </summary>
+        private static Bitmap Filled(Size size, Color color)
+        {
+            Bitmap bitmap = new Bitmap(size.Width, size.Height);
+            Graphics.FromImage(bitmap).Clear(color);
+            return bitmap;
         }
 
         /// <summary>
@@ -206,6 +241,23 @@ namespace ToothDisplayLibrary.Tests
         }
 
         /// <summary>
+        /// 未知名称与逗号间的空项被跳过，其余名称照常选中。
+        /// </summary>
+        [Fact]
+        public void UnknownOrEmptyNamesAreSkipped()
+        {
+            TestToothDisplay display = LoadTooth(11);
+
+            display.setFaceConfig("FF1,,XX,FF2,YY", Color.Green);
+            display.setLegConfig("1,,3,9", Color.Green);
+            display.setFaceByName("XX", true, Color.Green);
+            display.setLegByName("9", true, Color.Green);
+
+            Assert.Equal("FF1,FF2", display.getFaceConfig());
+            Assert.Equal("1,3", display.getLegConfig());
+        }
+
+        /// <summary>
         /// 旋转模式：在正脸面上按下并向一侧松开，只旋转正脸视图；Rotate(0)恢复。
         /// </summary>
         [Fact]
@@ -225,6 +277,11 @@ namespace ToothDisplayLibrary.Tests
             Assert.Equal(on, display.ToothStruct.FaceOnRegion.GraphicsPath.GetBounds());
             display.Rotate(0);
             AssertBounds(front, display.ToothStruct.FaceFrontRegion.GraphicsPath.GetBounds());
+
+            TestToothDisplay empty = new TestToothDisplay();
+            empty.ViewMode = SelectModes.Revolve;
+            empty.Press(press);
+            empty.Release(press);
         }
 
         /// <summary>

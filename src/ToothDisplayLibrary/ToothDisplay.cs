@@ -70,7 +70,10 @@ namespace ToothDisplayLibrary
                 {
                     _ToothStruct = value;
                     EventArgs e = new EventArgs();
-                    this._ToothStruct.Angle = this.FaceFrontAngle;
+                    if (this._ToothStruct != null)
+                    {
+                        this._ToothStruct.Angle = this.FaceFrontAngle;
+                    }
                     this.OnToothStructChanged(e);
                 }
             }
@@ -429,7 +432,7 @@ namespace ToothDisplayLibrary
         {
             #region 方法流程图
             this.enableRevolve = false;
-            if (this.mode == SelectModes.Revolve)
+            if (this.mode == SelectModes.Revolve && this.ToothStruct != null)
             {
                 this.downPoint = e.Location;
                 this.enableRevolve = this.ToothStruct.FaceFrontStruct.FaceOnVisiable(e.Location);
@@ -638,11 +641,15 @@ namespace ToothDisplayLibrary
                 return;
             RegionRelation temRegionRelation = null;
             string tem = "";
-            for (int j = config.IndexOf(","); j > 0; j = config.IndexOf(","))
+            for (int j = config.IndexOf(","); j >= 0; j = config.IndexOf(","))
             {
                 tem = config.Substring(0, j);
                 config = config.Substring(j + 1);
                 temRegionRelation = this.selectFaceByName(tem.Trim());
+                if (temRegionRelation == null)
+                {
+                    continue;
+                }
                 temRegionRelation.Region.SelectedColor = regionColor;
                 if (temRegionRelation.RelationRegion != null)
                 {
@@ -655,6 +662,10 @@ namespace ToothDisplayLibrary
             if (config.Trim() != "")
             {
                 temRegionRelation = this.selectFaceByName(config.Trim());
+                if (temRegionRelation == null)
+                {
+                    return;
+                }
                 temRegionRelation.Region.SelectedColor = regionColor;
                 if (temRegionRelation.RelationRegion != null)
                 {
@@ -677,6 +688,10 @@ namespace ToothDisplayLibrary
             {
                 RegionRelation regionRelation = null;
                 regionRelation = this.selectFaceByName(faceName);
+                if (regionRelation == null)
+                {
+                    return;
+                }
                 regionRelation.Region.SelectedColor = regionColor;
                 if (regionRelation.RelationRegion != null)
                 {
@@ -793,6 +808,10 @@ namespace ToothDisplayLibrary
             {
                 RegionRelation regionRelation = null;
                 regionRelation = this.selectLegByName(legName);
+                if (regionRelation == null)
+                {
+                    return;
+                }
                 regionRelation.Region.SelectedColor = regionColor;
                 if (regionRelation.RelationRegion != null)
                 {
@@ -814,11 +833,15 @@ namespace ToothDisplayLibrary
                 return;
             RegionRelation tem = null;
             string temString = "";
-            for (int j = config.IndexOf(","); j > 0; j = config.IndexOf(","))
+            for (int j = config.IndexOf(","); j >= 0; j = config.IndexOf(","))
             {
                 temString = config.Substring(0, j);
                 config = config.Substring(j + 1);
                 tem = this.selectLegByName(temString.Trim());
+                if (tem == null)
+                {
+                    continue;
+                }
                 tem.Region.SelectedColor = regionColor;
                 if (tem.RelationRegion != null)
                 {
@@ -829,6 +852,10 @@ namespace ToothDisplayLibrary
             if (config.Trim() != "")
             {
                 tem = this.selectLegByName(config.Trim());
+                if (tem == null)
+                {
+                    return;
+                }
                 tem.Region.SelectedColor = regionColor;
                 if (tem.RelationRegion != null)
                 {

@@ -95,6 +95,10 @@ namespace ToothDisplayLibrary.Components
             {
                 this.ToothStruct.FaceFrontStruct.FacesList[j].GraphicsPath.Transform(matrix);
             }
+            for (int k = 0; k < this.ToothStruct.FaceFrontStruct.LegsList.Count; k++)
+            {
+                this.ToothStruct.FaceFrontStruct.LegsList[k].GraphicsPath.Transform(matrix);
+            }
             this.currentAngle = angle;
         }
 

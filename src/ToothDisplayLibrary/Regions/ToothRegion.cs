@@ -161,10 +161,10 @@ namespace ToothDisplayLibrary.Regions
             }
 
             GraphicsPath newPath = new GraphicsPath();
-            newPath.AddPolygon(new PointF[] { new PointF(0, 0), new PointF(bitmap.Width, 0), new PointF(0, bitmap.Height) });
+            newPath.AddPolygon(new PointF[] { new PointF(0, 0), new PointF(bitmap.Width * zoomSizeX, 0), new PointF(0, bitmap.Height * zoomSizeY) });
             Matrix matrix = new Matrix();
             if (this.ToothStruct.IsToothOn)
-                matrix.Translate(this.ToothStruct.CurrentMove.X, this.ToothStruct.CurrentMove.Y + this.ToothStruct.FaceHeight);
+                matrix.Translate(this.ToothStruct.CurrentMove.X, this.ToothStruct.CurrentMove.Y + this.ToothStruct.FaceHeight * zoomSizeY);
             else
                 matrix.Translate(this.ToothStruct.CurrentMove.X, this.ToothStruct.CurrentMove.Y);
 
@@ -172,7 +172,7 @@ namespace ToothDisplayLibrary.Regions
 
             PointF[] pts = newPath.PathPoints;
 
-            g.DrawImage(bitmap, new RectangleF(this.ToothStruct.CurrentMove.X, this.ToothStruct.CurrentMove.Y + this.ToothStruct.FaceHeight * zoomSizeY, bitmap.Width * zoomSizeX, bitmap.Height * zoomSizeY));
+            g.DrawImage(bitmap, pts);
         }
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace ToothDisplayLibrary.Regions
             }
 
             GraphicsPath newPath = new GraphicsPath();
-            newPath.AddPolygon(new PointF[] { new PointF(0, 0), new PointF(bitmap.Width, 0), new PointF(0, bitmap.Height) });
+            newPath.AddPolygon(new PointF[] { new PointF(0, 0), new PointF(bitmap.Width * zoomSizeX, 0), new PointF(0, bitmap.Height * zoomSizeY) });
             Matrix matrix = new Matrix();
             PointF newCenterPoint = new PointF(this.ToothStruct.CenterPoint.X, this.ToothStruct.CenterPoint.Y);
             matrix.RotateAt(this.ToothStruct.Angle, newCenterPoint);
@@ -229,13 +229,13 @@ namespace ToothDisplayLibrary.Regions
             if (this.ToothStruct.IsToothOn)
                 matrix.Translate(this.ToothStruct.CurrentMove.X, this.ToothStruct.CurrentMove.Y);
             else
-                matrix.Translate(this.ToothStruct.CurrentMove.X, this.ToothStruct.CurrentMove.Y + this.ToothStruct.FaceHeight);
+                matrix.Translate(this.ToothStruct.CurrentMove.X, this.ToothStruct.CurrentMove.Y + this.ToothStruct.FaceHeight * zoomSizeY);
 
             newPath.Transform(matrix);
 
             PointF[] pts = newPath.PathPoints;
 
-            g.DrawImage(bitmap, new RectangleF(this.ToothStruct.CurrentMove.X, this.ToothStruct.CurrentMove.Y, bitmap.Width * zoomSizeX, bitmap.Height * zoomSizeY));
+            g.DrawImage(bitmap, pts);
         }
     }
 }

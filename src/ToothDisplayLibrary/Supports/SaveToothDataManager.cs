@@ -86,6 +86,7 @@ namespace ToothDisplayLibrary.Supports
 
                     }
                 }
+                throw;
             }
         }
 
