@@ -77,10 +77,10 @@ namespace ToothDisplayLibrary
             }
         }
 
-        public void zoomSize(float zoomSizeX, float ZoomSizeY, PointF point)
+        public void zoomSize(float zoomSizeX, float zoomSizeY, PointF point)
         {
             Matrix mat = new Matrix();
-            mat.Scale(zoomSizeX, ZoomSizeY, MatrixOrder.Append);
+            mat.Scale(zoomSizeX, zoomSizeY, MatrixOrder.Append);
             for (int i = 0; i < this.ComponentsList.Count; i++)
             {
                 this.ComponentsList[i].GraphicsPath.Transform(mat);

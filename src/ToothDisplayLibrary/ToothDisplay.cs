@@ -141,8 +141,8 @@ namespace ToothDisplayLibrary
         /// <param name="e"></param>
         public virtual void OnToothTypeChanged(EventArgs e)
         {
-            String Resource = "ToothDisplayLibrary.DataFiles." + this.typeToFileName(this.ToothType) + ".TRD";
-            Stream stream = Assembly.GetCallingAssembly().GetManifestResourceStream(Resource);
+            String resourceName = "ToothDisplayLibrary.DataFiles." + this.typeToFileName(this.ToothType) + ".TRD";
+            Stream stream = Assembly.GetCallingAssembly().GetManifestResourceStream(resourceName);
             //Load from resource
             ToothRegionData data = SaveToothDataManager.Load(stream);
             ToothStruct toothdatastruct = null;
@@ -407,20 +407,20 @@ namespace ToothDisplayLibrary
         /// <returns></returns>
         private float getAngle(Point point)
         {
-            float yly, chx, angle;
+            float offsetY, tangent, angle;
             PointF centerPoint = this.ToothStruct.CenterPoint;
-            yly = centerPoint.Y - point.Y;
-            if (yly == 0)
+            offsetY = centerPoint.Y - point.Y;
+            if (offsetY == 0)
             {
-                yly = 0.9f;
+                offsetY = 0.9f;
             }
-            if (Math.Abs(yly) < 1)
+            if (Math.Abs(offsetY) < 1)
             {
-                yly = (float)(0.1 * Math.Abs(yly) / yly);  
+                offsetY = (float)(0.1 * Math.Abs(offsetY) / offsetY);  
             }
             
-            chx = (point.X - this.ToothStruct.CenterPoint.X) / yly;
-            angle = (float)(Math.Atan(chx) * 180d / 3.14);
+            tangent = (point.X - this.ToothStruct.CenterPoint.X) / offsetY;
+            angle = (float)(Math.Atan(tangent) * 180d / 3.14);
             return angle;
         }
 
@@ -639,40 +639,40 @@ namespace ToothDisplayLibrary
             config = config.Trim();
             if (config == "")
                 return;
-            RegionRelation temRegionRelation = null;
-            string tem = "";
+            RegionRelation regionRelation = null;
+            string name = "";
             for (int j = config.IndexOf(","); j >= 0; j = config.IndexOf(","))
             {
-                tem = config.Substring(0, j);
+                name = config.Substring(0, j);
                 config = config.Substring(j + 1);
-                temRegionRelation = this.selectFaceByName(tem.Trim());
-                if (temRegionRelation == null)
+                regionRelation = this.selectFaceByName(name.Trim());
+                if (regionRelation == null)
                 {
                     continue;
                 }
-                temRegionRelation.Region.SelectedColor = regionColor;
-                if (temRegionRelation.RelationRegion != null)
+                regionRelation.Region.SelectedColor = regionColor;
+                if (regionRelation.RelationRegion != null)
                 {
-                    temRegionRelation.RelationRegion.SelectedColor = regionColor;
+                    regionRelation.RelationRegion.SelectedColor = regionColor;
                 }
 
-                this.setSelectedRegion(temRegionRelation, true);
+                this.setSelectedRegion(regionRelation, true);
 
             }
             if (config.Trim() != "")
             {
-                temRegionRelation = this.selectFaceByName(config.Trim());
-                if (temRegionRelation == null)
+                regionRelation = this.selectFaceByName(config.Trim());
+                if (regionRelation == null)
                 {
                     return;
                 }
-                temRegionRelation.Region.SelectedColor = regionColor;
-                if (temRegionRelation.RelationRegion != null)
+                regionRelation.Region.SelectedColor = regionColor;
+                if (regionRelation.RelationRegion != null)
                 {
-                    temRegionRelation.RelationRegion.SelectedColor = regionColor;
+                    regionRelation.RelationRegion.SelectedColor = regionColor;
                 }
 
-                this.setSelectedRegion(temRegionRelation, true);
+                this.setSelectedRegion(regionRelation, true);
             }
         }
 
@@ -727,23 +727,23 @@ namespace ToothDisplayLibrary
         /// <returns></returns>
         public RegionRelation selectFaceByName(string regionName)
         {
-            ToothRegion componentRegion = null,
+            ToothRegion region = null,
               relationRegion = null;
             if (this.ToothStruct != null)
             {
-                componentRegion = this.ToothStruct.getFaceRegionByName(regionName);
+                region = this.ToothStruct.getFaceRegionByName(regionName);
 
-                if (componentRegion != null && componentRegion.RelationRegionName != "")
+                if (region != null && region.RelationRegionName != "")
                 {
-                    relationRegion = this.ToothStruct.getFaceRegionByName(componentRegion.RelationRegionName);
+                    relationRegion = this.ToothStruct.getFaceRegionByName(region.RelationRegionName);
                 }
             }
-            if (componentRegion == null && relationRegion == null)
+            if (region == null && relationRegion == null)
             {
                 return null;
             }
 
-            return new RegionRelation(componentRegion, relationRegion);
+            return new RegionRelation(region, relationRegion);
         }
 
         /// <summary>
@@ -752,22 +752,22 @@ namespace ToothDisplayLibrary
         /// <param name="point">坐标点</param>
         public RegionRelation selectFaceByPoint(Point point)
         {
-            ToothRegion componentRegion = null,
+            ToothRegion region = null,
                         relationRegion =null;
             if (this.ToothStruct != null)
             {
-                componentRegion = this.ToothStruct.getFaceRegion(point);
-                if (componentRegion != null && componentRegion.RelationRegionName != "")
+                region = this.ToothStruct.getFaceRegion(point);
+                if (region != null && region.RelationRegionName != "")
                 {
-                    relationRegion = this.ToothStruct.getFaceRegionByName(componentRegion.RelationRegionName);
+                    relationRegion = this.ToothStruct.getFaceRegionByName(region.RelationRegionName);
                 }
             }
-            if (componentRegion == null && relationRegion == null)
+            if (region == null && relationRegion == null)
             {
                 return null;
             }
 
-            return new RegionRelation(componentRegion, relationRegion);
+            return new RegionRelation(region, relationRegion);
         }
 
         /// <summary>
@@ -777,23 +777,23 @@ namespace ToothDisplayLibrary
         public RegionRelation selectLegByName(string regionName)
         {
 
-            ToothRegion componentRegion = null,
+            ToothRegion region = null,
               relationRegion =null;
             if (this.ToothStruct != null)
             {
-                componentRegion = this.ToothStruct.getLegRegionByName(regionName);
+                region = this.ToothStruct.getLegRegionByName(regionName);
 
-                if (componentRegion != null && componentRegion.RelationRegionName != "")
+                if (region != null && region.RelationRegionName != "")
                 {
-                    relationRegion = this.ToothStruct.getLegRegionByName(componentRegion.RelationRegionName);
+                    relationRegion = this.ToothStruct.getLegRegionByName(region.RelationRegionName);
                 }
             }
-            if (componentRegion == null && relationRegion == null)
+            if (region == null && relationRegion == null)
             {
                 return null;
             }
 
-            return new RegionRelation(componentRegion, relationRegion);
+            return new RegionRelation(region, relationRegion);
         }
 
         /// <summary>
@@ -831,37 +831,37 @@ namespace ToothDisplayLibrary
             config = config.Trim();
             if (config == "")
                 return;
-            RegionRelation tem = null;
-            string temString = "";
+            RegionRelation regionRelation = null;
+            string name = "";
             for (int j = config.IndexOf(","); j >= 0; j = config.IndexOf(","))
             {
-                temString = config.Substring(0, j);
+                name = config.Substring(0, j);
                 config = config.Substring(j + 1);
-                tem = this.selectLegByName(temString.Trim());
-                if (tem == null)
+                regionRelation = this.selectLegByName(name.Trim());
+                if (regionRelation == null)
                 {
                     continue;
                 }
-                tem.Region.SelectedColor = regionColor;
-                if (tem.RelationRegion != null)
+                regionRelation.Region.SelectedColor = regionColor;
+                if (regionRelation.RelationRegion != null)
                 {
-                    tem.RelationRegion.SelectedColor = regionColor;
+                    regionRelation.RelationRegion.SelectedColor = regionColor;
                 }
-                this.setSelectedRegion(tem, true);
+                this.setSelectedRegion(regionRelation, true);
             }
             if (config.Trim() != "")
             {
-                tem = this.selectLegByName(config.Trim());
-                if (tem == null)
+                regionRelation = this.selectLegByName(config.Trim());
+                if (regionRelation == null)
                 {
                     return;
                 }
-                tem.Region.SelectedColor = regionColor;
-                if (tem.RelationRegion != null)
+                regionRelation.Region.SelectedColor = regionColor;
+                if (regionRelation.RelationRegion != null)
                 {
-                    tem.RelationRegion.SelectedColor = regionColor;
+                    regionRelation.RelationRegion.SelectedColor = regionColor;
                 }
-                this.setSelectedRegion(tem, true);
+                this.setSelectedRegion(regionRelation, true);
             }
         }
 
@@ -872,23 +872,23 @@ namespace ToothDisplayLibrary
         public RegionRelation selectLegByPoint(Point point)
         {
 
-            ToothRegion componentRegion = null,
+            ToothRegion region = null,
                         relationRegion = null;
             if (this.ToothStruct != null)
             {
-                componentRegion = this.ToothStruct.getLegRegion(point);
-                if (componentRegion != null && componentRegion.RelationRegionName != "")
+                region = this.ToothStruct.getLegRegion(point);
+                if (region != null && region.RelationRegionName != "")
                 {
-                    relationRegion = this.ToothStruct.getLegRegionByName(componentRegion.RelationRegionName);
+                    relationRegion = this.ToothStruct.getLegRegionByName(region.RelationRegionName);
                 }
             }
 
-            if (componentRegion == null && relationRegion == null)
+            if (region == null && relationRegion == null)
             {
                 return null;
             }
 
-            return new RegionRelation(componentRegion, relationRegion);
+            return new RegionRelation(region, relationRegion);
         }
         #endregion
         public string getRegionNameSelected(Point point)

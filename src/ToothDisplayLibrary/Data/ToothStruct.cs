@@ -424,12 +424,12 @@ namespace ToothDisplayLibrary
         /// <returns>区域第序列化数据接口实例。</returns>
         private RegionData getRegionData(Regions.ToothRegion region)
         {
-            RegionData region1 = new RegionData();
-            region1.RegionName = region.RegionName;
-            region1.Pts = region.GraphicsPath.PathPoints;
-            region1.Bytes = region.GraphicsPath.PathTypes;
-            region1.RelationRegionName = region.RelationRegionName;
-            return region1;
+            RegionData regionData = new RegionData();
+            regionData.RegionName = region.RegionName;
+            regionData.Pts = region.GraphicsPath.PathPoints;
+            regionData.Bytes = region.GraphicsPath.PathTypes;
+            regionData.RelationRegionName = region.RelationRegionName;
+            return regionData;
         }
 
         /// <summary>
@@ -582,7 +582,7 @@ namespace ToothDisplayLibrary
                 return;
             }
 
-            this.FaceZoomInsite(zoomSizeX, zoomSizeY);
+            this.FaceZoomInside(zoomSizeX, zoomSizeY);
             this.FaceZoomBorder(zoomSizeX, zoomSizeY);
             this._OldZoomX = zoomSizeX;
             this._OldZoomY = zoomSizeY;
@@ -603,7 +603,7 @@ namespace ToothDisplayLibrary
         /// </summary>
         /// <param name="zoomSizeX">水平缩放因子</param>
         /// <param name="zoomSizeY">垂直缩放因子</param>
-        private void FaceZoomInsite(float zoomSizeX, float zoomSizeY)
+        private void FaceZoomInside(float zoomSizeX, float zoomSizeY)
         {
             this.FaceFrontStruct.zoomSize(zoomSizeX / this._OldZoomX, zoomSizeY / this._OldZoomY, this.CenterPoint);
             this.FaceOnStruct.zoomSize(zoomSizeX / this._OldZoomX, zoomSizeY / this._OldZoomY, this.CenterPoint);
