@@ -145,11 +145,9 @@ namespace ToothDisplayLibrary
             Stream stream = Assembly.GetCallingAssembly().GetManifestResourceStream(resourceName);
             //Load from resource
             ToothRegionData data = SaveToothDataManager.Load(stream);
-            ToothStruct toothdatastruct = null;
             if (data != null)
             {
-                toothdatastruct = data.getToothStruct();
-                this.ToothStruct = toothdatastruct;
+                this.ToothStruct = data.getToothStruct();
             }
             if (ToothTypeChanged != null)
             {
@@ -360,12 +358,10 @@ namespace ToothDisplayLibrary
         {
             ZoomSizeX = zoomSizeX;
             ZoomSizeY = zoomSizeY;
-            Size tmpSize,
-            ctrlsize = this.Size;
-            tmpSize = new Size((int)(ctrlsize.Width * zoomSizeX / _OldSizeX), (int)(Size.Height * zoomSizeY / _OldSizeY));
+            Size newSize = new Size((int)(this.Size.Width * zoomSizeX / _OldSizeX), (int)(this.Size.Height * zoomSizeY / _OldSizeY));
             _OldSizeX = zoomSizeX;
             _OldSizeY = zoomSizeY;
-            this.Size = tmpSize;
+            this.Size = newSize;
         }
 
         /// <summary>

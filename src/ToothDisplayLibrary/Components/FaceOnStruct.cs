@@ -60,7 +60,7 @@ namespace ToothDisplayLibrary
         public void Translate(int x, int y)
         {
             Matrix mx = new Matrix();
-            mx.Translate((float)x, (float)y, MatrixOrder.Append);
+            mx.Translate(x, y, MatrixOrder.Append);
 
             for (int i = 0; i < this.ComponentsList.Count; i++)
             {

@@ -279,7 +279,7 @@ namespace ToothDisplayLibrary
             {
                 for (int i = 0; i < toothStruct.FaceFrontStruct.FacesList.Count; i++)
                 {
-                    if (toothStruct.FaceFrontStruct.FacesList[i].RegionName == "FF6" && toothStruct.FaceFrontStruct.FacesList[i].GraphicsPath!=null)
+                    if (toothStruct.FaceFrontStruct.FacesList[i].RegionName == Constants.LEG_FACE_NAME && toothStruct.FaceFrontStruct.FacesList[i].GraphicsPath!=null)
                     {
                         RectangleF rect = toothStruct.FaceFrontStruct.FacesList[i].GraphicsPath.GetBounds();
                         if (this.IsToothOn)

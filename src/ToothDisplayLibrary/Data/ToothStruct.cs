@@ -422,7 +422,7 @@ namespace ToothDisplayLibrary
         /// </summary>
         /// <param name="region">区域。</param>
         /// <returns>区域第序列化数据接口实例。</returns>
-        private RegionData getRegionData(Regions.ToothRegion region)
+        private RegionData getRegionData(ToothRegion region)
         {
             RegionData regionData = new RegionData();
             regionData.RegionName = region.RegionName;
@@ -508,10 +508,8 @@ namespace ToothDisplayLibrary
         /// <param name="y">y坐标值</param>
         public void Translate(int x, int y)
         {
-            float newX = 0;
-            float newY = 0;
-            newX = x - this.CurrentMove.X;
-            newY = y - this.CurrentMove.Y;
+            float newX = x - this.CurrentMove.X;
+            float newY = y - this.CurrentMove.Y;
             this.CurrentMove = new Point(x, y);
             this.CenterPoint = new PointF(this.CenterPoint.X + newX, this.CenterPoint.Y + newY);
 

@@ -16,7 +16,7 @@ namespace ToothDisplayLibrary.Regions
         /// <summary>
         /// 填充颜色。
         /// </summary>
-        private System.Drawing.Color _FillColor = System.Drawing.Color.Transparent;
+        private Color _FillColor = Color.Transparent;
 
         /// <summary>
         /// 区域数据。
@@ -223,8 +223,7 @@ namespace ToothDisplayLibrary.Regions
             GraphicsPath newPath = new GraphicsPath();
             newPath.AddPolygon(new PointF[] { new PointF(0, 0), new PointF(bitmap.Width * zoomSizeX, 0), new PointF(0, bitmap.Height * zoomSizeY) });
             Matrix matrix = new Matrix();
-            PointF newCenterPoint = new PointF(this.ToothStruct.CenterPoint.X, this.ToothStruct.CenterPoint.Y);
-            matrix.RotateAt(this.ToothStruct.Angle, newCenterPoint);
+            matrix.RotateAt(this.ToothStruct.Angle, this.ToothStruct.CenterPoint);
 
             if (this.ToothStruct.IsToothOn)
                 matrix.Translate(this.ToothStruct.CurrentMove.X, this.ToothStruct.CurrentMove.Y);
