@@ -18,7 +18,7 @@ namespace ToothDisplayLibrary
 {
     /// <summary>
     /// 牙齿图控件类，用于显示牙齿的前面图和牙齿的尖面图，
-    /// 能方便的基于PointF型的实例的方式指允许用户进行选择，
+    /// 能方便的以坐标点的方式允许用户进行选择，
     /// 接口提供选定组件，选定牙齿腿，选定尖面，切换牙齿示图
     /// 、放大视图等功能设定
     /// </summary>
@@ -98,7 +98,7 @@ namespace ToothDisplayLibrary
                 this.FaceFrontDisplay = new FaceFrontDisplay(this.ToothStruct);
                 this.changeRegion();
             }
-            //基于PointF型的实例的牙齿结构改变事件委托对象
+            //牙齿结构改变事件委托对象
             if (ToothStructChanged != null)
             {
                 ToothStructChanged(this, e);
@@ -263,9 +263,6 @@ namespace ToothDisplayLibrary
         /// </summary>
         public ToothDisplay()
         {
-            /******************
-             * 添加初始化方法 *
-             * ****************/
             this.InitializeComponent();
 
             this.Size = new Size(150, 220);
@@ -274,7 +271,7 @@ namespace ToothDisplayLibrary
         }
 
         /// <summary>
-        /// 重载基于PointF型的实例尺寸属性
+        /// 重载控件尺寸属性
         /// </summary>
         public new Size Size
         {
@@ -386,18 +383,16 @@ namespace ToothDisplayLibrary
         /// <param name="e"></param>
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            #region 重载鼠标抬起事件
             if (this.mode == SelectModes.Revolve && enableRevolve)
             {
                 this.Rotate(this.getAngle(e.Location));
             }
             this.enableRevolve = false;
             base.OnMouseUp(e);
-            #endregion
         }
 
         /// <summary>
-        /// 得到基于PointF型的实例的角度值
+        /// 得到坐标点相对中心点的角度值
         /// </summary>
         /// <param name="point"></param>
         /// <returns></returns>
@@ -426,7 +421,6 @@ namespace ToothDisplayLibrary
         /// <param name="e"></param>
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            #region 方法流程图
             this.enableRevolve = false;
             if (this.mode == SelectModes.Revolve && this.ToothStruct != null)
             {
@@ -434,13 +428,12 @@ namespace ToothDisplayLibrary
                 this.enableRevolve = this.ToothStruct.FaceFrontStruct.FaceOnVisiable(e.Location);
             }
             base.OnMouseDown(e);
-            #endregion
         }
 
         /// <summary>
-        /// 通过Grahpic绘图类对当前图形进行画图
+        /// 通过Graphics绘图类对当前图形进行画图
         /// </summary>
-        /// <param name="e">Grahpic绘图类</param>
+        /// <param name="e">Graphics绘图类</param>
         protected override void OnPaint(PaintEventArgs e)
         {
             this.Draw(e.Graphics);
@@ -471,7 +464,7 @@ namespace ToothDisplayLibrary
         }
 
         /// <summary>
-        /// 通过Grahpic对象来画图本自定义控件上的图片
+        /// 通过Graphics对象来画图本自定义控件上的图片
         /// </summary>
         private void DrawBackground()
         {
@@ -601,7 +594,7 @@ namespace ToothDisplayLibrary
         }
 
         /// <summary>
-        /// 通过基于PointF型的实例的点来确认元素
+        /// 通过坐标点来确认元素
         /// </summary>
         /// <param name="point">坐标点</param>
         public RegionRelation selectComponentByPoint(Point point)
@@ -626,7 +619,7 @@ namespace ToothDisplayLibrary
         }
 
         /// <summary>
-        /// 设置基于PointF型的实例的脸设置
+        /// 设置牙齿的脸配置
         /// </summary>
         /// <param name="config"></param>
         /// <param name="regionColor"></param>
@@ -708,7 +701,7 @@ namespace ToothDisplayLibrary
         }
 
         /// <summary>
-        /// 得到基于PointF型的实例的腿区域配置
+        /// 得到牙齿的腿区域配置
         /// </summary>
         /// <returns></returns>
         public string getLegConfig()
@@ -743,7 +736,7 @@ namespace ToothDisplayLibrary
         }
 
         /// <summary>
-        /// 通过基于PointF型的实例的点来确认元素
+        /// 通过坐标点来确认元素
         /// </summary>
         /// <param name="point">坐标点</param>
         public RegionRelation selectFaceByPoint(Point point)
@@ -818,7 +811,7 @@ namespace ToothDisplayLibrary
         }
 
         /// <summary>
-        /// 通过基于PointF型的实例的腿来设置颜色
+        /// 通过牙齿的腿配置来设置颜色
         /// </summary>
         /// <param name="config"></param>
         /// <param name="regionColor"></param>
@@ -862,7 +855,7 @@ namespace ToothDisplayLibrary
         }
 
         /// <summary>
-        /// 通过基于PointF型的实例的点来确认元素
+        /// 通过坐标点来确认元素
         /// </summary>
         /// <param name="point">点</param>
         public RegionRelation selectLegByPoint(Point point)
@@ -912,7 +905,6 @@ namespace ToothDisplayLibrary
         /// <param name="e">鼠标事件</param>
         protected override void OnMouseClick(MouseEventArgs e)
         {
-            #region 方法流程图
             RegionRelation regionRelation = null;
             this.RegionNameSelected = this.getRegionNameSelected(e.Location);
             if (this.mode == SelectModes.ComponentSelect)
@@ -944,7 +936,6 @@ namespace ToothDisplayLibrary
                 this.setSelectedRegion(regionRelation, !regionRelation.Region.Selected);
 
             base.OnMouseClick(e);
-            #endregion
         }
 
         /// <summary>

@@ -597,7 +597,7 @@ namespace ToothDisplayLibrary
             this.FaceFrontRegion.GraphicsPath.Transform(newMatrix);
         }
         /// <summary>
-        /// 比行内部区域对象的放大。
+        /// 进行内部区域对象的放大。
         /// </summary>
         /// <param name="zoomSizeX">水平缩放因子</param>
         /// <param name="zoomSizeY">垂直缩放因子</param>
@@ -607,7 +607,7 @@ namespace ToothDisplayLibrary
             this.FaceOnStruct.zoomSize(zoomSizeX / this._OldZoomX, zoomSizeY / this._OldZoomY, this.CenterPoint);
         }
         /// <summary>
-        /// 比行边界区域对象的放大。
+        /// 进行边界区域对象的放大。
         /// </summary>
         /// <param name="zoomSizeX">水平缩放因子</param>
         /// <param name="zoomSizeY">垂直缩放因子</param>
