@@ -628,40 +628,16 @@ namespace ToothDisplayLibrary
             config = config.Trim();
             if (config == "")
                 return;
-            RegionRelation regionRelation = null;
             string name = "";
             for (int j = config.IndexOf(","); j >= 0; j = config.IndexOf(","))
             {
                 name = config.Substring(0, j);
                 config = config.Substring(j + 1);
-                regionRelation = this.selectFaceByName(name.Trim());
-                if (regionRelation == null)
-                {
-                    continue;
-                }
-                regionRelation.Region.SelectedColor = regionColor;
-                if (regionRelation.RelationRegion != null)
-                {
-                    regionRelation.RelationRegion.SelectedColor = regionColor;
-                }
-
-                this.setSelectedRegion(regionRelation, true);
-
+                this.setFaceByName(name.Trim(), true, regionColor);
             }
             if (config.Trim() != "")
             {
-                regionRelation = this.selectFaceByName(config.Trim());
-                if (regionRelation == null)
-                {
-                    return;
-                }
-                regionRelation.Region.SelectedColor = regionColor;
-                if (regionRelation.RelationRegion != null)
-                {
-                    regionRelation.RelationRegion.SelectedColor = regionColor;
-                }
-
-                this.setSelectedRegion(regionRelation, true);
+                this.setFaceByName(config.Trim(), true, regionColor);
             }
         }
 
@@ -820,37 +796,16 @@ namespace ToothDisplayLibrary
             config = config.Trim();
             if (config == "")
                 return;
-            RegionRelation regionRelation = null;
             string name = "";
             for (int j = config.IndexOf(","); j >= 0; j = config.IndexOf(","))
             {
                 name = config.Substring(0, j);
                 config = config.Substring(j + 1);
-                regionRelation = this.selectLegByName(name.Trim());
-                if (regionRelation == null)
-                {
-                    continue;
-                }
-                regionRelation.Region.SelectedColor = regionColor;
-                if (regionRelation.RelationRegion != null)
-                {
-                    regionRelation.RelationRegion.SelectedColor = regionColor;
-                }
-                this.setSelectedRegion(regionRelation, true);
+                this.setLegByName(name.Trim(), true, regionColor);
             }
             if (config.Trim() != "")
             {
-                regionRelation = this.selectLegByName(config.Trim());
-                if (regionRelation == null)
-                {
-                    return;
-                }
-                regionRelation.Region.SelectedColor = regionColor;
-                if (regionRelation.RelationRegion != null)
-                {
-                    regionRelation.RelationRegion.SelectedColor = regionColor;
-                }
-                this.setSelectedRegion(regionRelation, true);
+                this.setLegByName(config.Trim(), true, regionColor);
             }
         }
 
